@@ -99,7 +99,7 @@ namespace HtmlInputExtractor.Common
         private static int? ToInt(string str)
         {
             // A missing attribute or a cell that is not a whole number reads as null.
-            return int.TryParse(str, out int value) ? value : (int?)null;
+            return int.TryParse(str, out int value) ? value : null;
         }
     }
 }
